@@ -6,6 +6,8 @@ using System.Windows;
 using System.Windows.Interop;
 using LaunchAction = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LaunchAction;
 
+[assembly: BootstrapperApplication(typeof(Ixdalin.Ace.Bootstrapper.Client.AceClientBootstrapper))]
+
 namespace Ixdalin.Ace.Bootstrapper.Client
 {
     /// <summary>
