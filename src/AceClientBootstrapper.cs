@@ -2,9 +2,6 @@ using Ixdalin.Ace.Bootstrapper.Common;
 using Ixdalin.Ace.Bootstrapper.Common.Models;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using System.Collections.Generic;
-using System.Windows;
-using System.Windows.Interop;
-using LaunchAction = Microsoft.Tools.WindowsInstallerXml.Bootstrapper.LaunchAction;
 
 [assembly: BootstrapperApplication(typeof(Ixdalin.Ace.Bootstrapper.Client.AceClientBootstrapper))]
 

@@ -1,10 +1,8 @@
 using Ixdalin.Ace.Bootstrapper.Common.Models;
-using System;
 using System.Collections.Generic;
 using Ixdalin.Ace.Bootstrapper.Common.ViewModels;
 using Ixdalin.Ace.Bootstrapper.Common;
 using System.Windows;
-using Ixdalin.Ace.Bootstrapper.Client;
 
 namespace Ixdalin.Ace.Bootstrapper.Client
 {
