@@ -1,12 +1,12 @@
-using Ixdalin.Ace.Bootstrapper.Common.Models;
-using System.Collections.Generic;
-using Ixdalin.Ace.Bootstrapper.Common.ViewModels;
 using Ixdalin.Ace.Bootstrapper.Common;
+using Ixdalin.Ace.Bootstrapper.Common.Models;
+using Ixdalin.Ace.Bootstrapper.Common.ViewModels;
+using System.Collections.Generic;
 using System.Windows;
 
 namespace Ixdalin.Ace.Bootstrapper.Client
 {
-    public partial class App : System.Windows.Application
+    public partial class App : Application
     {
         protected override void OnStartup(StartupEventArgs e)
         {
